@@ -86,6 +86,19 @@ public class BuildingStatus : MonoBehaviour {
 	}
 
 
+	// A player character's trigger touching the building shows its repair, upgrade and rebuild buttons
+	void OnTriggerStay2D(Collider2D coll) {
+		if(coll.gameObject.tag == "PlayerCharacter") {
+			playerIsColliding = true;
+		}
+	}
+
+	void OnTriggerExit2D(Collider2D coll) {
+		if(coll.gameObject.tag == "PlayerCharacter") {
+			playerIsColliding = false;
+		}
+	}
+
 	private void Destroyed() {
         playingDestroyedCoroutine = true;
         Destroy(gameObject, 0f);
