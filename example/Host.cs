@@ -46,7 +46,7 @@ public static class Host
 	{
 		string[] words = command.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		float Number(int i) => float.Parse(words[i], CultureInfo.InvariantCulture);
-		string scene = SceneManager.GetActiveScene().name;
+		int scene = SceneManager.GetActiveScene().handle;
 		switch (words[0])
 		{
 			case "wait": Frames((int)Math.Round(Number(1) / FrameSeconds)); break;
@@ -60,7 +60,7 @@ public static class Host
 			default: throw new ArgumentException("unknown command " + words[0]);
 		}
 		// A scene that was just loaded gets its first frame before the screen is shown.
-		if (SceneManager.GetActiveScene().name != scene)
+		if (SceneManager.GetActiveScene().handle != scene)
 			Frames(1);
 	}
 
