@@ -88,6 +88,9 @@ public class BuildingTests : Play
 		Village.SetWoodAmount(5);
 		AssertCannotClick("Button_Repair");
 		Walk(Paladin, -5.4f, -2);
+		Walk(Paladin, -6.5f, -2);
+		AssertCannotClick("Button_Repair");
+		Walk(Paladin, -5.4f, -2);
 		EndPhase();
 		AssertCannotClick("Button_Repair");
 		Assert.Equal(60, Building("Villager_House", -4, -2).health, 3);
