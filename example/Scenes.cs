@@ -48,7 +48,7 @@ public static class Scenes
 		Add<VillageStatus>(village);
 		Add<UpgradePaladinSystem>(village);
 
-		GameObject camera = Make("Main Camera", null, -6, 1, "MainCamera");
+		GameObject camera = Make("Main Camera", tag: "MainCamera");
 		camera.transform.position = new Vector3(-6, 1, -10);
 		Add<Camera>(camera);
 		Add<BoundToWorld>(camera);
