@@ -52,8 +52,15 @@ public abstract class Play
 	{
 		Tap(Position(character));
 		Tap(new Vector2(x, y));
-		for (int i = 0; i < 300 && character != null && Position(character) != new Vector2(x, y); i++)
-			Wait(0.1f);
+		WaitUntil(() => character == null || Position(character) == new Vector2(x, y));
+	}
+
+	/// <summary>Runs frames until the condition holds, for at most the given seconds; says whether it holds.</summary>
+	protected static bool WaitUntil(System.Func<bool> condition, float seconds = 30)
+	{
+		for (float waited = 0; waited < seconds && !condition(); waited += 0.02f)
+			Wait(0.02f);
+		return condition();
 	}
 
 	protected static void AssertAt(Vector2 expected, GameObject go) =>

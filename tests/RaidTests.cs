@@ -17,18 +17,11 @@ public class RaidTests : Play
 
 	static int KnightSkeletons => Object.FindObjectsOfType(typeof(SkeletonFader)).Count(s => s.name == "Prefab_PlagueKnightSkeleton(Clone)");
 
-	static void WaitUntil(Func<bool> condition)
-	{
-		for (int i = 0; i < 1500 && !condition(); i++)
-			Wait(0.02f);
-		Assert.True(condition());
-	}
-
 	/// <summary>Waits for the health to drop and returns by how much.</summary>
 	static float NextHit(Func<float> health)
 	{
 		float before = health();
-		WaitUntil(() => health() != before);
+		Assert.True(WaitUntil(() => health() != before));
 		return before - health();
 	}
 
@@ -76,7 +69,7 @@ public class RaidTests : Play
 		StartGame(seed: 2);
 		Raid(0);
 		GameObject knight = Knights.Single();
-		WaitUntil(() => !knight.GetComponent<PlagueKnightAI>().isMoving);
+		Assert.True(WaitUntil(() => !knight.GetComponent<PlagueKnightAI>().isMoving));
 		BuildingStatus house = knight.GetComponent<InflictDamage>().GetBuildingStatus();
 		Assert.Equal(10, NextHit(() => house.health));
 		float hitAt = Time.time;
@@ -87,7 +80,7 @@ public class RaidTests : Play
 		Tap(Position(villager));
 		Tap(Position(knight));
 		CharacterStatus knightStatus = Status(knight), villagerStatus = Status(villager);
-		WaitUntil(() => villager.GetComponent<InflictDamage>().GetEnemyStatus() == knightStatus);
+		Assert.True(WaitUntil(() => villager.GetComponent<InflictDamage>().GetEnemyStatus() == knightStatus));
 		float houseHealth = house.health;
 		Assert.Equal(10, NextHit(() => villagerStatus.health));
 		Assert.Equal(10, NextHit(() => knightStatus.health));
@@ -95,7 +88,7 @@ public class RaidTests : Play
 
 		Walk(Paladin, Position(knight).x - 2.2f, Position(knight).y);
 		Assert.Equal(20, NextHit(() => knightStatus.health));
-		WaitUntil(() => knight == null);
+		Assert.True(WaitUntil(() => knight == null));
 		Assert.Equal(1, KnightSkeletons);
 		float villagerHealth = villagerStatus.health;
 		Wait(3);

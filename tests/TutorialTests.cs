@@ -7,8 +7,7 @@ public class TutorialTests : Play
 	/// <summary>Waits up to a while for the tutorial box to show the text.</summary>
 	static void Shows(string text, float seconds = 3)
 	{
-		for (float waited = 0; waited < seconds && GameObject.Find("BoxText")?.GetComponent<Text>().text != text; waited += 0.1f)
-			Wait(0.1f);
+		WaitUntil(() => GameObject.Find("BoxText")?.GetComponent<Text>().text == text, seconds);
 		Assert.Equal(text, GameObject.Find("BoxText").GetComponent<Text>().text);
 	}
 
