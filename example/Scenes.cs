@@ -82,12 +82,11 @@ public static class Scenes
 
 		GameObject paladin = Character("Paladin", "Paladin", -6, 1);
 		Add<PaladinInspire>(paladin).inspireDistance = 3;
-		Add<Collider>(paladin);
 		PlayerCharacterCollisionIgnore ignore = Add<PlayerCharacterCollisionIgnore>(paladin);
 		ignore.ignoreLayer1 = Make("Fence", null, 1.6f, 2.5f, "Fence");
 		ignore.ignoreLayer2 = Make("Fence", null, 1.6f, -0.5f, "Fence");
-		Add<Collider>(ignore.ignoreLayer1);
-		Add<Collider>(ignore.ignoreLayer2);
+		Add<BoxCollider2D>(ignore.ignoreLayer1);
+		Add<BoxCollider2D>(ignore.ignoreLayer2);
 		Character("Villager", "Villager", -7, 0);
 		Character("Villager", "Villager", -5, 0);
 

@@ -40,7 +40,8 @@ public class EnemySpawner : MonoBehaviour
 		                                            , Quaternion.identity) as GameObject;
 		PlagueKnightPrefab.transform.position = gameObject.transform.position;
 		
-		deltaTimeBetweenSpawns += Time.deltaTime;
+		deltaTimeBetweenSpawns = 0;
+		enemyTotalThisNight += 1;
 	}
 
 	

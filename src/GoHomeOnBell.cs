@@ -74,6 +74,7 @@ public class GoHomeOnBell : MonoBehaviour
 			m_Anim.SetBool ("isbellRinging", true);
 			audio.PlayOneShot(bellRinging);
 			isBellPlaying = true;
+			bellTimer = 0;
 			delayTimer = 0;
 
 			//THE FIX STEP, ONLY GO HOME THE ONES WHO ARE CLOSEST TO HOME AKA THE HYPOTHESIS WHICH WORKS ON 4:3 SCREENS OF THE MAYOR
@@ -119,8 +120,6 @@ public class GoHomeOnBell : MonoBehaviour
 			bellTimer += Time.deltaTime;
 		}
 
-		// bellTimer is never reset, so after the first 1.5 s each later ring stops its animation
-		// on the next check.
 		if (bellTimer >= 1.5f)
 		{
 			m_Anim.SetBool("isbellRinging", false);

@@ -112,8 +112,11 @@ public class Movement : MonoBehaviour
             if (isPlayerMoving && waitTimer < 0)
             {
                 // Stopping collection animation when moved
-                m_Anim.SetBool("isCollecting", false);
-                m_Anim.SetBool("isWalking", IsMoving());
+                if (m_Anim != null)
+                {
+                    m_Anim.SetBool("isCollecting", false);
+                    m_Anim.SetBool("isWalking", IsMoving());
+                }
                 Vector2 nextDest = CalcOpenPath();
                 
                 Boolean isAttacking = gameObject.GetComponent<InflictDamage>().IsAttacking();
@@ -411,9 +414,7 @@ public class Movement : MonoBehaviour
                     }
                 }
                 preCurr = currentLoc;
-                // Unlike the other branches, this one stores the step itself rather than the
-                // obstacle position.
-                prevObstacle = (Vector2)next;
+                prevObstacle = obsLoc;
                 return next;
             }
             else if (obsLoc == leftLoc)

@@ -415,9 +415,7 @@ public class PlagueKnightAI : MonoBehaviour
                 }
 
                 this.preCurr = myPos2D;
-                // Unlike the other three cases, this stores the step direction rather than the
-                // obstacle position.
-                this.prevObstacle = finalDir;
+                this.prevObstacle = obsPos2D;
 
                 return finalDir;
             }

@@ -14,10 +14,9 @@ public class PlayerCharacterCollisionIgnore : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // These are 3D physics calls and need 3D Collider components; both fields must be set in
-        // the Inspector.
-        Physics.IgnoreCollision(ignoreLayer1.GetComponent<Collider>(), this.GetComponent<Collider>());
-        Physics.IgnoreCollision(ignoreLayer2.GetComponent<Collider>(), this.GetComponent<Collider>());
+        // Both fields must be set in the Inspector.
+        Physics2D.IgnoreCollision(ignoreLayer1.GetComponent<Collider2D>(), this.GetComponent<Collider2D>());
+        Physics2D.IgnoreCollision(ignoreLayer2.GetComponent<Collider2D>(), this.GetComponent<Collider2D>());
     }
 
     // Update is called once per frame

@@ -59,8 +59,6 @@ public class ResourceCollection : MonoBehaviour
         // the world origin would never respawn.
         if(villagerPosition != Vector3.zero) //Spawns him back after the colliding animation has ended
         {
-            // The timer is never reset, so only the first pickup waits the full delay; later
-            // respawns come almost at once.
             if (timerForInjuredVillagerToDisappear <= timeSpendCollecting)
             {
                 timerForInjuredVillagerToDisappear += Time.deltaTime;
@@ -69,6 +67,7 @@ public class ResourceCollection : MonoBehaviour
             {
                 CreateNewVillager(villagerPosition);
                 villagerPosition = Vector3.zero;
+                timerForInjuredVillagerToDisappear = 0f;
             }
 
         }

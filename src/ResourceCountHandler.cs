@@ -43,9 +43,9 @@ public class ResourceCountHandler : MonoBehaviour
 
             resourceAmountToAdd = vStat.GetVillagerAmount();
 
-            // The village count is lowered by 1 on each frame it is above 4, so the shown number
-            // settles at 4.
-            if(resourceAmountToAdd > 4)
+            // The village count is lowered by 1 on each frame it is above the limit, so the shown
+            // number settles at the limit.
+            if(resourceAmountToAdd > num)
             {
                 vStat.SubtractFromCollectedVillagers(1); //If the current villagers raises to be bigger than the limit, then only show to the player the capacity limit
             }

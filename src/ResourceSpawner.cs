@@ -48,11 +48,11 @@ public class ResourceSpawner : MonoBehaviour
     //This function generatates a random resource probability-wise
     void GenerateRandomResource()
     {
-        // The roll is 0 to 99. With the default values, 0 to 10 is injured villager (11%), 11 to
-        // 60 is wood (50%) and 61 to 99 is grain (39%).
+        // The roll is 0 to 99. With the default values, 0 to 9 is injured villager (10%), 10 to
+        // 69 is wood (60%) and 70 to 99 is grain (30%).
         int generateRand = Random.Range(0,100);
 
-        if(generateRand <= this.injuredVillagerChance)
+        if(generateRand < this.injuredVillagerChance)
         {
             int numOfInjuredVillagers = this.wStats.GetInjuredVillagerCount();
             int numOfCollectedVillagers = this.vStat.GetCurrentCountOfVillagers();
@@ -69,11 +69,11 @@ public class ResourceSpawner : MonoBehaviour
                 this.prefab = Resources.Load("Grain");
             }
         }
-        else if (generateRand > this.injuredVillagerChance && generateRand <= this.woodChance)
+        else if (generateRand >= this.injuredVillagerChance && generateRand < this.injuredVillagerChance + this.woodChance)
         {
             prefab = Resources.Load("Wood Resource");
         }
-        else if (generateRand > this.woodChance)
+        else if (generateRand >= this.injuredVillagerChance + this.woodChance)
         {
             prefab = Resources.Load("Grain");
         }

@@ -27,8 +27,8 @@ public class StructureRebuildHandler : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Health is never below zero at this point, so this test holds whenever the player is
-        // touching the building; the button shows only while health is exactly 0 in the daytime.
+        // BuildingStatus pins a destroyed building's health at -100, so this test fails for it and
+        // the button shows while the player touches it in the daytime.
         if ((bStats.health >= 0 && bStats.playerIsColliding == true) || bStats.playerIsColliding == false || wStats.isDay == false)                  //If our building is already fully restored to full health or the player and the building are not colliding, then we want to hide the rebuild window
         {
             buttonRebuild.enabled = false;                                                                                                          //Disable the button from being pressed if it's not needed

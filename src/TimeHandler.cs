@@ -86,9 +86,9 @@ public class TimeHandler : MonoBehaviour {
         }
 
 
-        // Whole minutes come from the truncated time, and the leftover seconds get one added; e.g.
-        // 75.4 gives 1 and 75 - 60 + 1 = 16, shown as 1:16.
-        int minutes = (int)currentTimeTillTransition / 60;
+        // The shown time is the truncated time plus one, split into minutes and seconds; e.g.
+        // 75.4 gives 1 and 75 - 60 + 1 = 16, shown as 1:16, and 59.5 shows as 1:00.
+        int minutes = ((int)currentTimeTillTransition + 1) / 60;
         int seconds = (int)currentTimeTillTransition - (minutes * 60)+1;
         
         currentTimeText.text = minutes.ToString("0") + ":" + seconds.ToString("00");

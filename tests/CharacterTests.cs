@@ -63,6 +63,21 @@ public class CharacterTests : Play
 		Assert.True(injured == null);
 		Assert.Equal(3, Villagers.Length);
 		Assert.Contains(Villagers, v => Position(v) == Position(Paladin));
+
+		GameObject second = (GameObject)Object.Instantiate(Resources.Load("Injured Villager"), Position(Paladin) + Vector2.right * 3, Quaternion.identity);
+		int waiting = World.GetInjuredVillagerCount();
+		Paladin.GetComponent<Movement>().ManualDestinationOverride(Position(second));
+		Assert.True(WaitUntil(() => World.GetInjuredVillagerCount() < waiting));
+		Wait(0.5f);
+		Assert.Equal(3, Villagers.Length);
+		Wait(1);
+		Assert.Equal(4, Villagers.Length);
+		Assert.Equal("3/3", Get<Text>("Text_VillagerCount").text);
+
+		Building("Villager_House", -12, 4).TakeDamage(1000);
+		Building("Villager_House", -8, 4).TakeDamage(1000);
+		Wait(0.1f);
+		Assert.Equal("2/2", Get<Text>("Text_VillagerCount").text);
 	}
 
 	[Fact]
@@ -114,7 +129,7 @@ public class CharacterTests : Play
 	public void ThePaladinIgnoresCollisionsWithBothFences()
 	{
 		StartGame();
-		Collider paladin = Paladin.GetComponent<Collider>();
-		Assert.All(Tagged("Fence"), fence => Assert.True(Physics.GetIgnoreCollision(fence.GetComponent<Collider>(), paladin)));
+		Collider2D paladin = Paladin.GetComponent<Collider2D>();
+		Assert.All(Tagged("Fence"), fence => Assert.True(Physics2D.GetIgnoreCollision(fence.GetComponent<Collider2D>(), paladin)));
 	}
 }

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (not Unity's code): 2D circle and box colliders that overlap by
 // their shape around the object's position (rotation and scale left out), the contact messages
-// sent each frame, and the 3D collision-ignore list. Nothing is pushed apart.
+// sent each frame, and the pairs told to ignore each other. Nothing is pushed apart.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -39,6 +39,10 @@ namespace UnityEngine
 	public static class Physics2D
 	{
 		internal static readonly HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
+		internal static readonly HashSet<(Collider2D, Collider2D)> ignored = new HashSet<(Collider2D, Collider2D)>();
+
+		public static void IgnoreCollision(Collider2D collider1, Collider2D collider2) => ignored.Add((collider1, collider2));
+		public static bool GetIgnoreCollision(Collider2D collider1, Collider2D collider2) => ignored.Contains((collider1, collider2)) || ignored.Contains((collider2, collider1));
 
 		/// <summary>How far a point lies outside the collider's shape; zero inside.</summary>
 		internal static float Distance(Collider2D shape, Vector2 point)
@@ -61,8 +65,9 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Pairs with a Rigidbody2D on either side that overlap get Enter, then Stay; pairs that stop,
-		/// or lose a side, get Exit first. Trigger messages when either collider is a trigger.
+		/// Pairs with a Rigidbody2D on either side that overlap, and are not ignored, get Enter, then
+		/// Stay; pairs that stop, or lose a side, get Exit first. Trigger messages when either
+		/// collider is a trigger.
 		/// </summary>
 		internal static void Contacts()
 		{
@@ -72,7 +77,7 @@ namespace UnityEngine
 				for (int j = i + 1; j < colliders.Length; j++)
 				{
 					Collider2D a = colliders[i], b = colliders[j];
-					if ((a.GetComponent<Rigidbody2D>() != null || b.GetComponent<Rigidbody2D>() != null) && Overlap(a, b))
+					if ((a.GetComponent<Rigidbody2D>() != null || b.GetComponent<Rigidbody2D>() != null) && !GetIgnoreCollision(a, b) && Overlap(a, b))
 						now.Add((a, b));
 				}
 			foreach (var pair in touching.Except(now).ToArray())
@@ -91,14 +96,5 @@ namespace UnityEngine
 				if (!self.destroyed)
 					Engine.SendMessage(self.gameObject, (trigger ? "OnTrigger" : "OnCollision") + phase + "2D", trigger ? other : new Collision2D { collider = other });
 		}
-	}
-
-	public class Collider : Component { }
-
-	public static class Physics
-	{
-		static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>();
-		public static void IgnoreCollision(Collider collider1, Collider collider2) => ignored.Add((collider1, collider2));
-		public static bool GetIgnoreCollision(Collider collider1, Collider collider2) => ignored.Contains((collider1, collider2)) || ignored.Contains((collider2, collider1));
 	}
 }
