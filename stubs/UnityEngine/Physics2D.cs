@@ -77,7 +77,7 @@ namespace UnityEngine
 				for (int j = i + 1; j < colliders.Length; j++)
 				{
 					Collider2D a = colliders[i], b = colliders[j];
-					if ((a.GetComponent<Rigidbody2D>() != null || b.GetComponent<Rigidbody2D>() != null) && !GetIgnoreCollision(a, b) && Overlap(a, b))
+					if ((a.GetComponent<Rigidbody2D>() != null || b.GetComponent<Rigidbody2D>() != null) && Overlap(a, b) && !GetIgnoreCollision(a, b))
 						now.Add((a, b));
 				}
 			foreach (var pair in touching.Except(now).ToArray())
