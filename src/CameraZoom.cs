@@ -24,8 +24,6 @@ public class CameraZoom : MonoBehaviour {
 
 		if(smoothZoom) {
 
-			float speedLinear = zoomSpeed * 0;
-
 			if(zoomIn) {
 				// The size is checked before the step, so it can pass minSize or maxSize by up to
 				// one step.

@@ -42,7 +42,7 @@ public class CircleSelect : MonoBehaviour
 	void Update ()
 	{
 		//CALCULATE DISTANCE AND SEE IF TOUCH IS ON ENTITY
-		Vector2 selfLoc = (Vector2)gameObject.transform.position;
+		Vector2 selfLoc = gameObject.transform.position;
 
 		Vector2 touchLoc = Camera.main.ScreenToWorldPoint (Input.mousePosition);
 

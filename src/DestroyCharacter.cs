@@ -39,6 +39,6 @@ public class DestroyCharacter : MonoBehaviour
 			skeleton = Resources.Load("Prefab_Skeleton");
 		}
 		
-		GameObject enemy = Instantiate(skeleton,characterPosition,Quaternion.identity) as GameObject;
+		Instantiate(skeleton,characterPosition,Quaternion.identity);
 	}
 }

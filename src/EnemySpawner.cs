@@ -20,11 +20,6 @@ public class EnemySpawner : MonoBehaviour
 		outOfEnemies = true;
 
 		WorldStatus worldState = GameObject.Find("World").GetComponent<WorldStatus>();
-		float nightTime = worldState.nightDurationSeconds;
-
-		VillageStatus villageState = GameObject.Find("Village").GetComponent<VillageStatus>();
-		
-		int villagerTotal = villageState.GetCurrentCountOfVillagers();
 
 		deltaTimeBetweenSpawns = timeToRespawnEnemy;
 
@@ -50,13 +45,6 @@ public class EnemySpawner : MonoBehaviour
 	{
 		WorldStatus worldState = GameObject.Find("World").GetComponent<WorldStatus>();
 		isDay = worldState.getIsDay();
-		
-		WorldStatus worldStatus = GameObject.Find("World").GetComponent<WorldStatus>();
-		float nightTime = worldStatus.nightDurationSeconds;
-
-		VillageStatus villageState = GameObject.Find("Village").GetComponent<VillageStatus>();
-		
-		int villagerTotal = villageState.GetCurrentCountOfVillagers();
 
 		// By day the per-night count resets so the next night starts a fresh wave.
 		if (isDay)

@@ -81,8 +81,7 @@ public class GameOverState : MonoBehaviour
 		{
 			if (GameOverDelay >= 0)
 			{
-				float delay = Time.deltaTime;
-				GameOverDelay -= delay;
+				GameOverDelay -= Time.deltaTime;
 			}
 			// The delay counts down in scaled time, and setting timeScale to 0 then halts any
 			// further countdown.
@@ -106,9 +105,7 @@ public class GameOverState : MonoBehaviour
 		}
 		else
 		{
-			int numberOfPaladins = 0;
-			numberOfPaladins = allPlayableCharacters.Length;
-			return numberOfPaladins;
+			return allPlayableCharacters.Length;
 		}
 	}
 
@@ -121,9 +118,7 @@ public class GameOverState : MonoBehaviour
 		}
 		else
 		{
-			int numberOfVillagers = 0;
-			numberOfVillagers = allPlayableCharacters.Length;
-			return numberOfVillagers;
+			return allPlayableCharacters.Length;
 		}
 	}
 

@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
-using System;
 
 public class Movement : MonoBehaviour
 {
@@ -118,8 +116,6 @@ public class Movement : MonoBehaviour
                     m_Anim.SetBool("isWalking", IsMoving());
                 }
                 Vector2 nextDest = CalcOpenPath();
-                
-                Boolean isAttacking = gameObject.GetComponent<InflictDamage>().IsAttacking();
 
                 Vector3 direction, moveToLoc;
                 // A zero result from CalcOpenPath means no adjacent obstacle was found, and the

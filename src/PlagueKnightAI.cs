@@ -79,9 +79,6 @@ public class PlagueKnightAI : MonoBehaviour
         {
             Vector2 finalDir = this.CalcOpenPath();
 
-            //Check if the Plague Knight is attacking
-            bool isAttacking = this.gameObject.GetComponent<InflictDamage>().IsAttacking();
-
             //If the calculated path is blocked, then the values shall be 0 and 0 in which case the knight shall persue his target
             Vector3 before;
             Vector3 after;

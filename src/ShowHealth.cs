@@ -45,16 +45,10 @@ public class ShowHealth : MonoBehaviour {
             fillAmount = (character.GetComponent<BuildingStatus>().health / character.GetComponent<BuildingStatus>().maxHealth);
         }
 
-        float relative = 51;
-        float max = 1;
-
         float diff = 67;
 
-        // With max set to 1, fill is the same as fillAmount.
-        float fill = fillAmount * (1 / max);
         // The image fill runs from 0.18 at zero health to 0.85 at full health; for example, half
         // health gives 0.515.
-        relative = (18 + diff * fill) * 0.01f;
-        image.fillAmount = relative;
+        image.fillAmount = (18 + diff * fillAmount) * 0.01f;
     }
 }

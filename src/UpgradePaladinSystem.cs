@@ -20,11 +20,7 @@ public class UpgradePaladinSystem : MonoBehaviour
         characterStatus.health = characterStatus.maxHealth;
 
         // upgrade attack
-        InflictDamage id = paladin.GetComponent<InflictDamage>();
         characterStatus.attackStrength += incrementForAttackStrengthUpgrade;
-
-        CharacterStatus ch = paladin.GetComponent<CharacterStatus>();
-        
     }
 	
 	// Update is called once per frame

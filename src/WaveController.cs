@@ -13,10 +13,7 @@ public class WaveController: MonoBehaviour
 
 	void Start()
 	{
-		EnemySpawner enemySpawner = GameObject.Find("EnemySpawnPoint").GetComponent<EnemySpawner>();
-		float timeToRespawnEnemyInSeconds = enemySpawner.timeToRespawnEnemy;
 		WorldStatus worldStatus = GameObject.Find("World").GetComponent<WorldStatus>();
-		float nighttimeDuration = worldStatus.nightDurationSeconds;
 		currentDay = worldStatus.GetDaysSurvived();
 	}
 
