@@ -8,18 +8,18 @@ using UnityEngine.UI;
 public class BellRingButtonHandler : MonoBehaviour {
 	private GoHomeOnBell gHomeScript;
     private WorldStatus wStats;
-	Button buttonRebuild;
+	Button buttonRingBell;
 	Image imageBlank;
-	Image imageRebuild;
+	Image imageRingBell;
 
     // Use this for initialization
     void Start()
     {
 		// Expects this button to sit two levels below the object carrying GoHomeOnBell.
 		gHomeScript = transform.parent.parent.GetComponent<GoHomeOnBell>();
-		buttonRebuild = GetComponent<Button>();
+		buttonRingBell = GetComponent<Button>();
 		imageBlank = this.GetComponent<Image>();
-		imageRebuild = transform.Find("Image_RingBell").GetComponent<Image>();
+		imageRingBell = transform.Find("Image_RingBell").GetComponent<Image>();
         wStats = GameObject.Find("World").GetComponent<WorldStatus>();
     }
 	
@@ -29,14 +29,14 @@ public class BellRingButtonHandler : MonoBehaviour {
         {
             // The button and both images are switched together so the hidden button cannot take
             // clicks.
-            buttonRebuild.enabled = false;
-            imageRebuild.enabled = false;
+            buttonRingBell.enabled = false;
+            imageRingBell.enabled = false;
             imageBlank.enabled = false;
         }
         else if (gHomeScript.didTheyTouch && wStats.isDay)
         {
-            buttonRebuild.enabled = true;
-            imageRebuild.enabled = true;
+            buttonRingBell.enabled = true;
+            imageRingBell.enabled = true;
             imageBlank.enabled = true;
         }
 	}

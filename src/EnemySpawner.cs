@@ -31,9 +31,9 @@ public class EnemySpawner : MonoBehaviour
 			return;
 		}
 
-		GameObject PlagueKnightPrefab = Instantiate(Resources.Load("Plague Knight"), Vector3.zero
+		GameObject plagueKnight = Instantiate(Resources.Load("Plague Knight"), Vector3.zero
 		                                            , Quaternion.identity) as GameObject;
-		PlagueKnightPrefab.transform.position = gameObject.transform.position;
+		plagueKnight.transform.position = gameObject.transform.position;
 		
 		deltaTimeBetweenSpawns = 0;
 		enemyTotalThisNight += 1;
@@ -65,9 +65,9 @@ public class EnemySpawner : MonoBehaviour
 
 			if (enemyTotalThisNight < numberOfEnemies)
 			{
-				GameObject PlagueKnightPrefab = Instantiate(Resources.Load("Plague Knight"), Vector3.zero
+				GameObject plagueKnight = Instantiate(Resources.Load("Plague Knight"), Vector3.zero
 				                                            , Quaternion.identity) as GameObject;
-				PlagueKnightPrefab.transform.position = gameObject.transform.position;
+				plagueKnight.transform.position = gameObject.transform.position;
 				// Resetting here and returning skips this frame's timer increment, so the next
 				// spawn waits a full interval.
 				deltaTimeBetweenSpawns = 0;

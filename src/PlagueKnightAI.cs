@@ -80,32 +80,32 @@ public class PlagueKnightAI : MonoBehaviour
             Vector2 finalDir = this.CalcOpenPath();
 
             //If the calculated path is blocked, then the values shall be 0 and 0 in which case the knight shall persue his target
-            Vector3 before;
-            Vector3 after;
+            Vector3 direction;
+            Vector3 moveToLoc;
             // A zero vector from CalcOpenPath means no neighbouring tile is blocked, so the knight
             // heads straight for the target.
             if (finalDir.x == 0 && finalDir.y == 0)
             {
-                before = target.transform.position - this.transform.position;
-                after = target.transform.position;
+                direction = target.transform.position - this.transform.position;
+                moveToLoc = target.transform.position;
             }
             else//If the path is blocked the knight must adjust his path
             {
                 // Otherwise finalDir is a unit step such as (1, 0), and the knight heads for the
                 // point one unit away in that direction.
-                Vector3 heroPos = new Vector3(finalDir.x, finalDir.y, 0);
-                heroPos += this.transform.position;
-                before = heroPos - this.transform.position;
-                after = heroPos;
+                Vector3 stepPos = new Vector3(finalDir.x, finalDir.y, 0);
+                stepPos += this.transform.position;
+                direction = stepPos - this.transform.position;
+                moveToLoc = stepPos;
             }
 
             // Scaling by deltaTime makes the speed units per second; for example, speed 2 at 0.02
             // s per frame moves 0.04 units this frame.
-            float moveSpeed = this.moveSpeed * Time.deltaTime;
+            float step = this.moveSpeed * Time.deltaTime;
 
             // Atan2 gives the heading in degrees in the range -180 to 180; for example, a target
             // straight above gives 90.
-            float angle = Mathf.Atan2(before.y, before.x) * Mathf.Rad2Deg;
+            float angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
 
             //This line of code will set the optimal angle at which the sprite will be rotated in order to move in the right direction given the angle it needs to move at
             angle -= 110;
@@ -114,7 +114,7 @@ public class PlagueKnightAI : MonoBehaviour
             transform.rotation = Quaternion.Euler(new Vector3(0, 0, angle));
 
             //This is the actual movement code, it is literally just a function that moves the object towards a direction
-            transform.position = Vector3.MoveTowards(transform.position, after, moveSpeed);
+            transform.position = Vector3.MoveTowards(transform.position, moveToLoc, step);
         }
     }
 
@@ -306,8 +306,8 @@ public class PlagueKnightAI : MonoBehaviour
             // order above, right, below, left.
             if (obsPos2D == abovePos)
             {
-                Vector3 before = this.target.transform.position - this.transform.position;
-                float angle = Mathf.Atan2(before.y, before.x) * Mathf.Rad2Deg;
+                Vector3 direction = this.target.transform.position - this.transform.position;
+                float angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
 
                 angle -= 110;
 
@@ -346,8 +346,8 @@ public class PlagueKnightAI : MonoBehaviour
             }
             else if (obsPos2D == rightPos)
             {
-                Vector3 before = this.target.transform.position - this.transform.position;
-                float angle = Mathf.Atan2(before.y, before.x) * Mathf.Rad2Deg;
+                Vector3 direction = this.target.transform.position - this.transform.position;
+                float angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
 
                 angle -= 110;
 
@@ -382,8 +382,8 @@ public class PlagueKnightAI : MonoBehaviour
             }
             else if (obsPos2D == belowPos)
             {
-                Vector3 before = this.target.transform.position - this.transform.position;
-                float angle = Mathf.Atan2(before.y, before.x) * Mathf.Rad2Deg;
+                Vector3 direction = this.target.transform.position - this.transform.position;
+                float angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
 
                 angle -= 110;
 
@@ -418,8 +418,8 @@ public class PlagueKnightAI : MonoBehaviour
             }
             else if (obsPos2D == leftPos)
             {
-                Vector3 before = this.target.transform.position - this.transform.position;
-                float angle = Mathf.Atan2(before.y, before.x) * Mathf.Rad2Deg;
+                Vector3 direction = this.target.transform.position - this.transform.position;
+                float angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
 
                 angle -= 110;
 

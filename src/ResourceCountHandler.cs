@@ -39,17 +39,17 @@ public class ResourceCountHandler : MonoBehaviour
         {
             // The villager limit is half the number of homes with integer division; for example, 5
             // homes give 2.
-            var num = wStat.GetNumberOfVillagerHomes() / 2;
+            var villagerLimit = wStat.GetNumberOfVillagerHomes() / 2;
 
             resourceAmountToAdd = vStat.GetVillagerAmount();
 
             // The village count is lowered by 1 on each frame it is above the limit, so the shown
             // number settles at the limit.
-            if(resourceAmountToAdd > num)
+            if(resourceAmountToAdd > villagerLimit)
             {
                 vStat.SubtractFromCollectedVillagers(1); //If the current villagers raises to be bigger than the limit, then only show to the player the capacity limit
             }
-            currentResourceCollected.text = this.resourceAmountToAdd.ToString("0") + "/" + num.ToString("0");
+            currentResourceCollected.text = this.resourceAmountToAdd.ToString("0") + "/" + villagerLimit.ToString("0");
         }
     }
 
