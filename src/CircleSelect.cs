@@ -41,12 +41,8 @@ public class CircleSelect : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		//CALCULATE DISTANCE AND SEE IF TOUCH IS ON ENTITY
-		Vector2 selfLoc = gameObject.transform.position;
-
+		//SEE IF TOUCH IS ON ENTITY
 		Vector2 touchLoc = Camera.main.ScreenToWorldPoint (Input.mousePosition);
-
-		float distanceBetweenObjs = Vector2.Distance (selfLoc, touchLoc);
 
 
 		// One shared tap icon is moved and scaled by every character running this script, so the

@@ -133,7 +133,6 @@ public class Tutorial : MonoBehaviour {
         picture.sprite = Resources.Load<Sprite>("Sprite_InspireBadge");
 
         PlayerPrefs.SetInt("TutorialInspire", 0);
-        waitTimer = 4;
         buttonScript.gameObject.SetActive(true);
 
         // This step waits for a button press instead of a flag, still holding the silo and the
