@@ -77,7 +77,7 @@ public class GoHomeOnBell : MonoBehaviour
 			bellTimer = 0;
 			delayTimer = 0;
 
-			//THE FIX STEP, ONLY GO HOME THE ONES WHO ARE CLOSEST TO HOME AKA THE HYPOTHESIS WHICH WORKS ON 4:3 SCREENS OF THE MAYOR
+			//ONLY GO HOME THE ONES WHO ARE CLOSEST TO HOME AKA THE HYPOTHESIS WHICH WORKS ON 4:3 SCREENS OF THE MAYOR
 			for (int i=0; i < listOfPlayableCharacters.Length; i++)
 			{
 				GameObject player =  listOfPlayableCharacters[i];
