@@ -1,7 +1,6 @@
 // The host's part that the Unity editor would hold: the two scenes and the prefabs that
 // Resources.Load names, built from the game's own components and wired as the editor would wire
 // them. Art and sound are blank placeholders that hold only their names.
-using System;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (not Unity's code): the orthographic camera on a fixed 1280x800
-// screen, input state that the host sets, and plain renderers, animators and audio that only keep
-// what the scripts set. No rendering, sound or animation clips.
+// screen, input state that the host sets, and plain renderers and animators that only keep what the
+// scripts set, and audio that plays nothing. No rendering, sound or animation clips.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -78,8 +78,7 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public AudioClip lastPlayed;
-		public void PlayOneShot(AudioClip clip) => lastPlayed = clip;
+		public void PlayOneShot(AudioClip clip) { }
 	}
 
 	public struct AnimatorStateInfo

@@ -44,7 +44,6 @@ namespace UnityEngine
 
 		public Transform transform => (Transform)components[0];
 		public GameObject gameObject => this;
-		public bool activeSelf => active;
 		public bool activeInHierarchy => !destroyed && active && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
 
 		public void SetActive(bool value)
